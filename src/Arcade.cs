@@ -571,6 +571,7 @@ public class Arcade: GameState
 		
 		gameManager.adverisements.HideAds();
 		gameManager.StopMusic();
+		isReady = false;
 		CanSpawnRight = true;
 		CanSpawnLeft = true;
 		gameManager.Score = 0;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using prime31;
 
 public class Classic : GameState
 {
@@ -346,7 +345,7 @@ public class Classic : GameState
     //// spawn fruit method
     private void SpwanFruit(bool isright, Vector3 spawnPosition)
     {
-        go = Instantiate(Resources.Load("Prefabs/Cowboy"), spawnPosition, Quaternion.Euler(0, 0, UnityEngine.Random.Range(-50, 50))) as GameObject;
+        go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Cowboy"), spawnPosition, Quaternion.Euler(0, 0, UnityEngine.Random.Range(-50, 50))) as GameObject;
         gameManager.CowboySound();
         if (isright)
         {
@@ -362,7 +361,7 @@ public class Classic : GameState
     private void SpwanBomb(bool isleft, Vector3 spawnPosition)
     {
         GameObject go = null;
-        go = Instantiate(Resources.Load("Prefabs/Bomb"), spawnPosition, Quaternion.Euler(0, 0, UnityEngine.Random.Range(-50, 50))) as GameObject;
+        go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Bomb"), spawnPosition, Quaternion.Euler(0, 0, UnityEngine.Random.Range(-50, 50))) as GameObject;
         if (isleft)
         {
             go.rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(200, 250), UnityEngine.Random.Range(350, 550), 0.0f));
@@ -424,6 +423,7 @@ public class Classic : GameState
 
     public override void Init()
     {
+        isReady = false;
         CanSpawnRight = true;
         CanSpawnLeft = true;
         gameManager.adverisements.HideAds();
@@ -449,7 +449,7 @@ public class Classic : GameState
         GameObject obj4 = GameObject.Find("Wall");
         if (obj4 != null)
         {
-            Destroy(obj4);
+            UnityEngine.Object.Destroy(obj4);
         }
 
         gameManager.Lives = 3;
@@ -484,11 +484,11 @@ public class Classic : GameState
 
         PauseScreen();
 
-        player = Instantiate(Resources.Load("prefabs/Slicer")) as GameObject;
+        player = UnityEngine.Object.Instantiate(Resources.Load("prefabs/Slicer")) as GameObject;
 
         player.name = "Slicer";
 
-        backwall = Instantiate(Resources.Load("prefabs/Wall")) as GameObject;
+        backwall = UnityEngine.Object.Instantiate(Resources.Load("prefabs/Wall")) as GameObject;
         backwall.name = "Wall";
 
         pipe1 = gameManager.mainMenuToolkit.addSprite("pipeLeft.png", 0, 0, 1);
@@ -602,9 +602,9 @@ public class Classic : GameState
         DestoryPauseScreen();
         pushButtonLeft.destroy();
         pushButtonRight.destroy();
-        Destroy(player);
-        Destroy(spwaner);
-        Destroy(backwall);
+        UnityEngine.Object.Destroy(player);
+        UnityEngine.Object.Destroy(spwaner);
+        UnityEngine.Object.Destroy(backwall);
         life1.destroy();
         life2.destroy();
         life3.destroy();

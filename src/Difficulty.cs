@@ -75,7 +75,7 @@ public class Difficulty : GameState
         // Set the button callback
         easyButton.onTouchUpInside += delegate(UIButton sender)
         {
-            if (gameManager.CurrentMode == GameManager.GameMode.Arcade)
+            if (gameManager.CurrentMode == GameManager.GameModes.Arcades)
             {
                 gameManager.CurrentGameDifficulties = GameManager.GameDifficulties.Easy;
                 gameManager.ChangeState(GameManager.State.Arcade);
@@ -95,7 +95,7 @@ public class Difficulty : GameState
         // Set the button callback
         mediumButton.onTouchUpInside += delegate(UIButton sender)
         {
-            if (gameManager.CurrentMode == GameManager.GameMode.Arcade)
+            if (gameManager.CurrentMode == GameManager.GameModes.Arcades)
             {
                 gameManager.CurrentGameDifficulties = GameManager.GameDifficulties.Medium;
                 gameManager.ChangeState(GameManager.State.Arcade);
@@ -116,7 +116,7 @@ public class Difficulty : GameState
         // Set the button callback
         hardButton.onTouchUpInside += delegate(UIButton sender)
         {
-            if (gameManager.CurrentMode == GameManager.GameMode.Arcade)
+            if (gameManager.CurrentMode == GameManager.GameModes.Arcades)
             {
                 gameManager.CurrentGameDifficulties = GameManager.GameDifficulties.Hard;
                 gameManager.ChangeState(GameManager.State.Arcade);

@@ -372,10 +372,12 @@ public class GameManager : MonoBehaviour {
 
     public void ShowFullScreenAds()
     {
+        adverisements.DisplayFullScreenAds();
     }
 
     public void OpenAdsLinks()
     {
+        adverisements.OpenAdLink();
     }
 
     private void SetUIScaleFactor()

@@ -52,12 +52,12 @@ public class OptionPause : GameState
 	}
 	
 	/// <summary>
-	/// Shows exactly one of the two music buttons, choosing musicButton when gameManager.Sound is
-	/// true.
+	/// Shows exactly one of the two music buttons, choosing musicButton when gameManager.MusicState
+	/// is 0 (music on).
 	/// </summary>
 	void SetMusicButton()
 	{
-		if(gameManager.Sound == true)
+		if(gameManager.MusicState == 0)
 		{
 			musicButton.hidden = false;
 			musicofffButton.hidden = true;
@@ -167,10 +167,11 @@ public class OptionPause : GameState
 	}
 	
 	/// <summary>
-	/// Destroys the logo, the rod sprites and every button created in Init.
+	/// Destroys the background, the logo, the rod sprites and every button created in Init.
 	/// </summary>
 	public override void Exit ()
 	{
+		backgroundSprite.destroy();
 		logoSprite.destroy();
 		ButtonBackSprite.destroy();
 		backButton.destroy();

@@ -1,0 +1,7 @@
+/*
+ * The spawner type of the buttonSpwaner fields in Arcade and Classic; it holds nothing yet.
+ */
+using UnityEngine;
+
+public class Game10_SpawnFruit : MonoBehaviour {
+}
