@@ -26,6 +26,7 @@ public class Host
         camera.AddComponent<Camera>();
         camera.AddComponent<ShakeEffect>();
         gameManager = new GameObject("GameManager").AddComponent<GameManager>();
+        Engine.Frame();
     }
 
     public static void Main(string[] args)
@@ -124,7 +125,7 @@ public class Host
             text.AppendLine(string.Format(CultureInfo.InvariantCulture, "object {0} at {1:F0},{2:F0}{3}", root.name, p.x, p.y, alpha < 1 ? $" alpha {alpha:F2}" : ""));
         }
         IEnumerable<AudioClip> playing = Engine.objects.SelectMany(o => o.components.OfType<AudioSource>()).SelectMany(a => a.Playing());
-        text.AppendLine("playing: " + string.Join(", ", playing.Select(c => c.name)) + " at volume " + AudioListener.volume);
+        text.AppendLine("playing: " + (playing.Any() ? string.Join(", ", playing.Select(c => c.name)) : "nothing") + " at volume " + AudioListener.volume);
         foreach (var (position, image) in GUI.drawn) text.AppendLine("gui: " + image.name + " at " + position);
         text.AppendLine("banner ad: " + (AppLovin.bannerShown ? "shown" : "hidden") + (Swarm.DialogOpen ? "; login dialog open" : ""));
         return text.ToString();

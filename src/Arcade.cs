@@ -164,7 +164,7 @@ public class Arcade: GameState
 				
 				
 			}
-			if(randomCallingBombAndFruit == 2)
+			else if(randomCallingBombAndFruit == 2)
 			{
 				
 				yield return new WaitForSeconds(spawnTime);
@@ -219,7 +219,7 @@ public class Arcade: GameState
 				
 				
 			}
-			if(randomCallingBombAndFruit == 3)
+			else if(randomCallingBombAndFruit == 3)
 			{
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
@@ -286,7 +286,7 @@ public class Arcade: GameState
 			
 			
 			}
-			if(randomCallingBombAndFruit == 4)
+			else if(randomCallingBombAndFruit == 4)
 			{
 				yield return new WaitForSeconds(spawnTime);
 				

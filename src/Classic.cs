@@ -100,7 +100,7 @@ public class Classic : GameState
                     CanSpawnRight = true;
                 }
             }
-            if (randomCallingBombAndFruit == 2)
+            else if (randomCallingBombAndFruit == 2)
             {
                 yield return new WaitForSeconds(spawnTime);
                 SpwanFruit(isright, spawnPosition);
@@ -146,7 +146,7 @@ public class Classic : GameState
                     CanSpawnRight = true;
                 }
             }
-            if (randomCallingBombAndFruit == 3)
+            else if (randomCallingBombAndFruit == 3)
             {
                 yield return new WaitForSeconds(spawnTime + 0.5f);
                 SpwanBomb(isleft, spawnPosition);
@@ -201,7 +201,7 @@ public class Classic : GameState
                     CanSpawnRight = true;
                 }
             }
-            if (randomCallingBombAndFruit == 4)
+            else if (randomCallingBombAndFruit == 4)
             {
                 yield return new WaitForSeconds(spawnTime);
                 SpwanFruit(isright, spawnPosition);
