@@ -65,6 +65,9 @@ public class RoundTests : GameTest
     {
         Play("Arcade", "Medium");
         Slice("Cowboy", "Fruit");
+        Vector3 slicer = GameObject.Find("Slicer").transform.position;
+        Assert.Equal(0, slicer.x, 2);
+        Assert.Equal(2, slicer.y, 2);
         Assert.Equal(6, game.Score);
         Assert.Equal(1, game.CowboySclice);
         Assert.True(Shows("playing: Cowboypain"));

@@ -13,7 +13,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public float mass = 1;
-        public bool useGravity = true;
         Vector3 force, torque;
 
         /// <summary>Applied over the next physics step.</summary>
@@ -24,7 +23,7 @@ namespace UnityEngine
         /// <summary>The inertia is taken to be the mass.</summary>
         internal void Step(float dt)
         {
-            velocity += (force / mass + (useGravity ? Physics.gravity : Vector3.zero)) * dt;
+            velocity += (force / mass + Physics.gravity) * dt;
             angularVelocity += torque / mass * dt;
             force = torque = Vector3.zero;
             transform.position += velocity * dt;
