@@ -47,7 +47,7 @@ public class Host
         int n = 1;
         switch (words.FirstOrDefault())
         {
-            case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x):
+            case "wait" when words.Length == 2 && Number(words[1], out x):
                 Wait(x);
                 break;
             case "tap" when words.Length == 2 || words.Length == 3 && int.TryParse(words[2], out n):
@@ -56,8 +56,7 @@ public class Host
             case "point" when words.Length == 2 && words[1] == "off":
                 Point(null);
                 break;
-            case "point" when words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
-                    && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y):
+            case "point" when words.Length == 3 && Number(words[1], out x) && Number(words[2], out y):
                 Point(new Vector2(x, y));
                 break;
             case "aim" when words.Length == 2:
@@ -79,6 +78,8 @@ public class Host
                 break;
         }
     }
+
+    static bool Number(string word, out float value) => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 
     public void Wait(float seconds)
     {
@@ -127,7 +128,7 @@ public class Host
         IEnumerable<AudioClip> playing = Engine.objects.SelectMany(o => o.components.OfType<AudioSource>()).SelectMany(a => a.Playing());
         text.AppendLine("playing: " + (playing.Any() ? string.Join(", ", playing.Select(c => c.name)) : "nothing") + " at volume " + AudioListener.volume);
         foreach (var (position, image) in GUI.drawn) text.AppendLine("gui: " + image.name + " at " + position);
-        text.AppendLine("banner ad: " + (AppLovin.bannerShown ? "shown" : "hidden") + (Swarm.DialogOpen ? "; login dialog open" : ""));
+        text.AppendLine("banner ad: " + (AppLovin.bannerShown ? "shown" : "hidden") + (Swarm.dialogOpen ? "; login dialog open" : ""));
         return text.ToString();
     }
 

@@ -9,10 +9,9 @@ using System.Linq;
 
 public static class Swarm
 {
-    static bool initialized, loggedIn, dialogOpen;
+    static bool initialized, loggedIn;
+    internal static bool dialogOpen;
     internal static readonly SortedDictionary<int, List<float>> boards = new SortedDictionary<int, List<float>>();
-
-    internal static bool DialogOpen => dialogOpen;
 
     internal static void Reset()
     {

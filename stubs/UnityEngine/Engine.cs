@@ -159,12 +159,7 @@ namespace UnityEngine
             copy.transform.localPosition = original.transform.localPosition;
             copy.transform.localRotation = original.transform.localRotation;
             foreach (Component c in original.components.Where(c => !(c is Transform)))
-            {
-                var component = (Component)Activator.CreateInstance(c.GetType(), true);
-                component.gameObject = copy;
-                copy.components.Add(component);
-                copies[c] = component;
-            }
+                copies[c] = copy.AddComponent(c.GetType());
             foreach (Transform child in original.transform.children) CopyTree(child.gameObject, copy.transform, copies);
             return copy;
         }
