@@ -267,9 +267,9 @@ public class Classic : GameState
             pauseButton.hidden = false;
             pushButtonLeft.hidden = false;
             pushButtonRight.hidden = false;
-            life1.hidden = false;
-            life2.hidden = false;
-            life3.hidden = false;
+            life1.hidden = gameManager.Lives < 1;
+            life2.hidden = gameManager.Lives < 2;
+            life3.hidden = gameManager.Lives < 3;
             scoreText2.hidden = false;
             scoreText.hidden = false;
             sliceCowboy1.hidden = false;
@@ -445,6 +445,7 @@ public class Classic : GameState
         }
 
         gameManager.Score = 0;
+        gameManager.CowboySclice = 0;
 
         GameObject obj4 = GameObject.Find("Wall");
         if (obj4 != null)

@@ -95,6 +95,11 @@ public class RoundTests : GameTest
         Assert.Equal(2, game.CowboySclice);
         Assert.True(Shows("object Combotext(Clone)"));
         Assert.Contains("Slicing Game - Combo", Lines("playing")[0]);
+        Run("tap player_pause.png");
+        host.Wait(0.5f);
+        Run("tap menu.png");
+        Play("Classic", difficulty);
+        Assert.Equal(0, game.CowboySclice);
     }
 
     [Fact]
@@ -191,6 +196,7 @@ public class RoundTests : GameTest
     public void PauseStopsTimeUntilResumeOrMenu(string mode)
     {
         Play(mode, "Easy");
+        Slice("Bomb", "Enemy");
         GameObject cowboy = Spawn("Cowboy");
         Run("tap player_pause.png");
         Assert.False(Shows("sprite cowboyHead.png") || Shows("button player_pause.png"));
@@ -208,6 +214,7 @@ public class RoundTests : GameTest
         Assert.False(AppLovin.bannerShown);
         Assert.NotEqual(position, cowboy.transform.position);
         Assert.True(Shows("sprite cowboyHead.png") && Shows("button player_pause.png"));
+        Assert.Equal(mode == "Classic" ? 2 : 0, Lines("text \"x\"").Length);
         Assert.False(Shows("button Resume.png"));
         Run("tap player_pause.png");
         host.Wait(0.5f);
