@@ -1,8 +1,8 @@
 /*
  * Wraps two ad SDKs behind one component: RevMob shows full-screen ads and opens ad links, while
- * AppLovin shows and hides banners. The RevMob session starts in the constructor, so the revmob
- * field is set as soon as the object exists, even when it is created with new rather than added to
- * a GameObject. The class also serves as RevMob's listener, and its callbacks only log.
+ * AppLovin shows and hides banners. The RevMob session starts in Awake, so the revmob field is set
+ * as soon as the component is added to a GameObject. The class also serves as RevMob's listener,
+ * and its callbacks only log.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -18,7 +18,7 @@ public class Advertisements : MonoBehaviour, IRevMobListener {
     };
     RevMob revmob;
 
-    public Advertisements()
+    void Awake()
     {
         StartRevMob();
     }
@@ -45,7 +45,7 @@ public class Advertisements : MonoBehaviour, IRevMobListener {
     /// </summary>
     public void DisplayFullScreenAds()
     {
-        // Relies on StartRevMob having set revmob, which the constructor guarantees.
+        // Relies on StartRevMob having set revmob, which Awake guarantees.
         revmob.ShowFullscreen();
     }
 

@@ -744,7 +744,7 @@ public class Arcade: GameState
 	
 	public override void Exit()
 	{
-		
+		gameManager.StopAllCoroutines();
 		DestoryPauseScreen();
 		
 		
@@ -759,6 +759,8 @@ public class Arcade: GameState
 
 		scoreText2.destroy();
 		scoreText.destroy();
+		timeText.destroy();
+		GameOverText.destroy();
 		
 		pipe1.destroy();
 		

@@ -600,6 +600,7 @@ public class Classic : GameState
 
     public override void Exit()
     {
+        gameManager.StopAllCoroutines();
         DestoryPauseScreen();
         pushButtonLeft.destroy();
         pushButtonRight.destroy();
@@ -611,6 +612,7 @@ public class Classic : GameState
         life3.destroy();
         scoreText2.destroy();
         scoreText.destroy();
+        GameOverText.destroy();
         pipe1.destroy();
         pipe2.destroy();
         cowboyHead.destroy();

@@ -187,6 +187,10 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     private int  arcadeleaderboardId=3135;
     private int classicleaderboardId = 3335;
+    /// <summary>
+    /// SwarmInit's login listener, replaced on each call so that a login runs only the last action.
+    /// </summary>
+    private SwarmLoginManager.LoginListener swarmInitListener;
     #endregion
 
 
@@ -196,10 +200,11 @@ public class GameManager : MonoBehaviour {
     {
         Debug.Log("Creating RevMob Session");
         shakeEffect = Camera.main.GetComponent<ShakeEffect>();
-        // Constructing Advertisements runs StartRevMob at once.
-        adverisements = new Advertisements();
+        // Adding Advertisements runs its Awake, and so StartRevMob, at once.
+        adverisements = gameObject.AddComponent<Advertisements>();
         MetalhitSound = (AudioClip)Resources.Load("Sounds/Metal hit");
         BgMusic = (AudioClip)Resources.Load("Sounds/BGMusic");
+        gamePlayMusic = GameMusic;
 
     }
 
@@ -475,7 +480,8 @@ public class GameManager : MonoBehaviour {
         }
 
 
-        SwarmLoginManager.addLoginListener(status =>
+        SwarmLoginManager.removeLoginListener(swarmInitListener);
+        SwarmLoginManager.addLoginListener(swarmInitListener = status =>
         {
             if (status == SwarmLoginManager.USER_LOGGED_IN)
             {

@@ -137,17 +137,17 @@ public class Levels : GameState
 		
 		buttonAnimations.Clear();
 		
-		animalButton.destroy();
-		kidButton.destroy();
-		natureButton.destroy();
-		oldButton.destroy();		
-		vampiresButton.destroy();
-		citiesButton.destroy();
-		housesButton.destroy();
-		islandsButton.destroy();
-		villagesButton.destroy();
-		BabiesButton.destroy();
-		backButton.destroy();
+		animalButton?.destroy();
+		kidButton?.destroy();
+		natureButton?.destroy();
+		oldButton?.destroy();		
+		vampiresButton?.destroy();
+		citiesButton?.destroy();
+		housesButton?.destroy();
+		islandsButton?.destroy();
+		villagesButton?.destroy();
+		BabiesButton?.destroy();
+		backButton?.destroy();
 		
 		
 		backgroundSprite.destroy();

@@ -3,9 +3,9 @@
  * rod sprites and buttons to gameManager.mainMenuToolkit, sizes each by gameManager.uiScale and
  * places it with positionFromTopLeft, and Exit destroys them when the state is left. The sound-on
  * and sound-off buttons sit at the same spot, and so do the two music buttons. SetSoundButton and
- * SetMusicButton hide one button of each pair so that only one of them shows. Tapping a sound
- * button switches sound through gameManager and then refreshes its pair. Back returns to the main
- * menu, and the per-frame overrides do nothing.
+ * SetMusicButton hide one button of each pair so that only one of them shows. Tapping a sound or
+ * music button switches it through gameManager and then refreshes its pair. Help opens the help
+ * screen, Back returns to the main menu, and the per-frame overrides do nothing.
  */
 using UnityEngine;
 
@@ -132,9 +132,19 @@ public class OptionPause : GameState
 		musicButton.setSize (musicButton.width*gameManager.uiScale.x, musicButton.height*gameManager.uiScale.y);
 		musicButton.positionFromTopLeft(0.32f,0.65f);
 		
+		musicButton.onTouchUpInside += (sender) => {
+			gameManager.MusicOnOff(false);
+			SetMusicButton();
+		};
+		
 		musicofffButton = UIButton.create (this.gameManager.mainMenuToolkit, "MusicOff.png","MusicOff.png", 0, 0,2);
 		musicofffButton.setSize (musicofffButton.width*gameManager.uiScale.x, musicofffButton.height*gameManager.uiScale.y);
 		musicofffButton.positionFromTopLeft(0.32f,0.65f);
+		
+		musicofffButton.onTouchUpInside += (sender) => {
+			gameManager.MusicOnOff(true);
+			SetMusicButton();
+		};
 		
 		// Called only after all four toggle buttons exist, because each helper sets hidden on both
 		// buttons of its pair.
@@ -146,6 +156,9 @@ public class OptionPause : GameState
 		helpButton.positionFromTopLeft(0.5f,0.65f);
 		helpButton.highlightedTouchOffsets = new UIEdgeOffsets(30);
 		helpButton.touchDownSound = gameManager.buttonSound;
+		helpButton.onTouchUpInside += (sender) => {
+			gameManager.ChangeState (GameManager.State.Help);
+		};
 	}
 	
 	public override void Update ()

@@ -1,16 +1,18 @@
 /*
  * Shakes the main camera sideways. CameraEffect starts the Shake coroutine, which swings the
- * camera's local x along a sine wave of shrinking width and then puts x back where it started.
+ * camera's local x along a sine wave of shrinking width and then puts x back where it was at Start.
  */
 using UnityEngine;
 using System.Collections;
 
 public class ShakeEffect : MonoBehaviour 
 {	
+	float originalPosition;
+
 	// Use this for initialization
 	void Start ()
 	{
-
+		originalPosition = Camera.mainCamera.transform.localPosition.x;
 	}
 	
 	// Update is called once per frame
@@ -35,7 +37,6 @@ public class ShakeEffect : MonoBehaviour
 		float numberOfShakes = 3;
 		
 		float hitTime = Time.time;
-		float originalPosition = Camera.mainCamera.transform.localPosition.x;
 		float shakeCounter = numberOfShakes;
 		float shakeDistance = startingShakeDistance;
 		 

@@ -67,10 +67,12 @@ public class GameOverTests : GameTest
         PlayerPrefs.SetFloat("ClassicScore", 90);
         EndClassicRound(10);
         Said();
+        Run("tap submit1.png", "cancel");
+        EndClassicRound(10);
         Run("tap submit1.png");
         Assert.Contains("Swarm: login dialog opened", Said());
         Run("login");
-        Assert.Contains("Swarm: score 90 submitted to board 3335", Said());
+        Assert.Single(Said().Split('\n'), l => l == "Swarm: score 90 submitted to board 3335");
         PlayerPrefs.SetFloat("ArcadeScore", 120);
         Play("Arcade", "Easy");
         game.ChangeState(GameManager.State.GameOver);

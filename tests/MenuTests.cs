@@ -86,10 +86,25 @@ public class MenuTests : GameTest
         Run("tap SoundOff.png");
         Assert.Equal(1, AudioListener.volume);
         Assert.True(Shows("button SoundOn.png"));
+        Run("tap MusicOff.png");
+        Assert.True(Shows("playing: BGMusic") && Shows("button MusicOn.png"));
         Run("tap Back.png");
         Assert.Equal(GameManager.State.MainMenu, game.GetCurrentState());
         Assert.Single(Lines("sprite background.jpg"));
+        game.ChangeState(GameManager.State.OptionPause);
+        Run("tap Help.png");
+        Assert.Equal(GameManager.State.Help, game.GetCurrentState());
+        Run("tap Back.png", "tap Back.png");
         Play("Arcade", "Easy", pastGo: false);
         Assert.False(Shows("sprite background.jpg"));
+    }
+
+    [Fact]
+    public void LevelsLeaveNothingBehind()
+    {
+        var levels = new Levels(game);
+        levels.Init();
+        levels.Exit();
+        Assert.False(Shows("sprite Wood_Floors_by_texturemaker.jpg"));
     }
 }

@@ -216,11 +216,14 @@ public class RoundTests : GameTest
         Assert.True(Shows("sprite cowboyHead.png") && Shows("button player_pause.png"));
         Assert.Equal(mode == "Classic" ? 2 : 0, Lines("text \"x\"").Length);
         Assert.False(Shows("button Resume.png"));
-        Run("tap player_pause.png");
+        Run("tap " + (mode == "Classic" ? "wwwww.png" : "buttonyellow.png"), "tap player_pause.png");
         host.Wait(0.5f);
         Run("tap menu.png");
         Assert.Equal(GameManager.State.MainMenu, game.GetCurrentState());
         Assert.Equal(1, Time.timeScale);
+        GameObject[] flying = Flying();
+        host.Wait(4);
+        Assert.Empty(Flying().Except(flying));
     }
 
     [Fact]

@@ -17,6 +17,7 @@ public class StartTests : GameTest
             Assert.Contains("button " + button, said);
         Assert.Contains("sprite background.jpg at 0,0 size 1024x768", said);
         Assert.Contains("RevMob: session started", said);
+        Assert.Same(game.gameObject, game.adverisements.gameObject);
         Assert.Contains("AppLovin: banner shown", said);
         Assert.Contains(Host.Usage, said);
         Assert.DoesNotContain("error", said);
@@ -36,6 +37,11 @@ public class StartTests : GameTest
         Assert.True(widest > 0.3f);
         Assert.NotEqual(start, camera.localPosition.x);
         host.Wait(0.25f);
+        Assert.Equal(start, camera.localPosition.x);
+        game.ShakeCamera();
+        host.Wait(0.1f);
+        game.ShakeCamera();
+        host.Wait(0.5f);
         Assert.Equal(start, camera.localPosition.x);
     }
 }

@@ -74,6 +74,8 @@ public static class SwarmLoginManager
 
     public static void addLoginListener(LoginListener listener) => listeners.Add(listener);
 
+    public static void removeLoginListener(LoginListener listener) => listeners.Remove(listener);
+
     internal static void Tell(int status)
     {
         foreach (LoginListener listener in listeners.ToArray()) listener(status);
