@@ -282,7 +282,7 @@ public class Classic : GameState
 
     private void PauseScreen()
     {
-        backgroundSprite = gameManager.mainMenuToolkit.addSprite("background.jpg", 0, 0, 6);     // background for resume button only..
+        backgroundSprite = gameManager.mainMenuToolkit.addSprite("background.jpg", 0, 0, UIZ.GUI_FOREGROUND_BACK);     // background for resume button only..
         backgroundSprite.setSize(Screen.width, Screen.height);                                    // background
         backgroundSprite.positionFromTopLeft(0, -1);                                              // background
 
@@ -290,16 +290,16 @@ public class Classic : GameState
         ButtonBackSprite.setSize(ButtonBackSprite.width * gameManager.uiScale.x, ButtonBackSprite.height * gameManager.uiScale.y);
         ButtonBackSprite.positionFromTopLeft(0.1f, -1);
 
-        ButtonBackSpriteRodleft = gameManager.mainMenuToolkit.addSprite("woodvertical1.png", 0, 0, 4);     // background for resume button only..
+        ButtonBackSpriteRodleft = gameManager.mainMenuToolkit.addSprite("woodvertical1.png", 0, 0, UIZ.TOP_LAYER);     // background for resume button only..
         ButtonBackSpriteRodleft.setSize(ButtonBackSpriteRodleft.width * gameManager.uiScale.x, ButtonBackSpriteRodleft.height * gameManager.uiScale.y);
 
         ButtonBackSpriteRodleft.positionFromTopLeft(0.05f, -1);
 
-        ButtonBackSpriteRodRight = gameManager.mainMenuToolkit.addSprite("woodvertical1.png", 0, 0, 4);     // background for resume button only..
+        ButtonBackSpriteRodRight = gameManager.mainMenuToolkit.addSprite("woodvertical1.png", 0, 0, UIZ.TOP_LAYER);     // background for resume button only..
         ButtonBackSpriteRodRight.setSize(ButtonBackSpriteRodRight.width * gameManager.uiScale.x, ButtonBackSpriteRodRight.height * gameManager.uiScale.y);
         ButtonBackSpriteRodRight.positionFromTopLeft(0.05f, -1);
 
-        pauseSprite = gameManager.mainMenuToolkit.addSprite("pauselabel.png", 0, 0, 2);        // pause label
+        pauseSprite = gameManager.mainMenuToolkit.addSprite("pauselabel.png", 0, 0, UIZ.GUI_BUTTONS);        // pause label
         pauseSprite.setSize(pauseSprite.width * gameManager.uiScale.x, pauseSprite.height * gameManager.uiScale.y);
         pauseSprite.positionFromTopLeft(0.1f, -1);                                               // pause label
 
@@ -313,7 +313,7 @@ public class Classic : GameState
             gameManager.StartCoroutine(AnimateUI(0.2f, false, Easing.Linear.easeIn));
         };
 
-        menuButton = UIButton.create(gameManager.mainMenuToolkit, "menu.png", "menu.png", 0, 0, 4);  // menu button
+        menuButton = UIButton.create(gameManager.mainMenuToolkit, "menu.png", "menu.png", 0, 0, UIZ.TOP_LAYER);  // menu button
         menuButton.setSize(menuButton.width * gameManager.uiScale.x, menuButton.height * gameManager.uiScale.y);
         menuButton.positionFromTopLeft(0.32f, -1);                                               // menu button
         menuButton.highlightedTouchOffsets = new UIEdgeOffsets(30);
@@ -456,30 +456,30 @@ public class Classic : GameState
         gameManager.Lives = 3;
 
         textManager = new UIText(gameManager.fontToolKit, "englishFont", "englishFont.png");
-        life1 = textManager.addTextInstance("x", 0, 0, 0.9f * gameManager.uiScale.x, 2);
+        life1 = textManager.addTextInstance("x", 0, 0, 0.9f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
         life1.positionFromTopLeft(0.2f, 0.03f);
 
-        life2 = textManager.addTextInstance("x", 0, 0, 0.7f * gameManager.uiScale.x, 2);
+        life2 = textManager.addTextInstance("x", 0, 0, 0.7f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
         life2.positionFromTopLeft(0.2f, 0.07f);
 
-        life3 = textManager.addTextInstance("x", 0, 0, 0.5f * gameManager.uiScale.x, 2);
+        life3 = textManager.addTextInstance("x", 0, 0, 0.5f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
         life3.positionFromTopLeft(0.2f, 0.1f);
 
-        scoreText = textManager.addTextInstance("Score ", 0, 0, 0.5f * gameManager.uiScale.x, 2);
+        scoreText = textManager.addTextInstance("Score ", 0, 0, 0.5f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
         scoreText.positionFromTopLeft(0.08f, 0.13f);
-        scoreText2 = textManager.addTextInstance(string.Empty, 0, 0, 0.5f * gameManager.uiScale.x, 2);
+        scoreText2 = textManager.addTextInstance(string.Empty, 0, 0, 0.5f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
         scoreText2.positionFromTopLeft(0.13f, 0.13f);
 
-        GameOverText = textManager.addTextInstance("TIME UP", 0, 0, 1.5f * gameManager.uiScale.x, 2);
+        GameOverText = textManager.addTextInstance("TIME UP", 0, 0, 1.5f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
         GameOverText.positionFromTopLeft(0.4f, 0.3f);
         GameOverText.hidden = true;
 
-        sliceCowboy1 = textManager.addTextInstance("X", 0, 0, 0.5f * gameManager.uiScale.x, 2);
+        sliceCowboy1 = textManager.addTextInstance("X", 0, 0, 0.5f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
         sliceCowboy1.positionFromTopLeft(0.01f, 0.1f);
 
-        sliceCowboy2 = textManager.addTextInstance(string.Empty + gameManager.CowboySclice, 0, 0, 0.5f * gameManager.uiScale.x, 2);
+        sliceCowboy2 = textManager.addTextInstance(string.Empty + gameManager.CowboySclice, 0, 0, 0.5f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
         sliceCowboy2.positionFromTopLeft(0.01f, 0.13f);
-        cowboyHead = gameManager.mainMenuToolkit.addSprite("cowboyHead.png", 0, 0, 1);
+        cowboyHead = gameManager.mainMenuToolkit.addSprite("cowboyHead.png", 0, 0, UIZ.GUI_CONTROLS);
         cowboyHead.setSize(cowboyHead.width * gameManager.uiScale.x, cowboyHead.height * gameManager.uiScale.y);
         cowboyHead.positionFromTopLeft(0.01f, 0);
 
@@ -492,11 +492,11 @@ public class Classic : GameState
         backwall = UnityEngine.Object.Instantiate(Resources.Load("prefabs/Wall")) as GameObject;
         backwall.name = "Wall";
 
-        pipe1 = gameManager.mainMenuToolkit.addSprite("pipeLeft.png", 0, 0, 1);
+        pipe1 = gameManager.mainMenuToolkit.addSprite("pipeLeft.png", 0, 0, UIZ.GUI_CONTROLS);
         pipe1.setSize(pipe1.width * gameManager.uiScale.x, pipe1.height * gameManager.uiScale.y);
         pipe1.positionFromTopLeft(0.48f, 0);
 
-        pipe2 = gameManager.mainMenuToolkit.addSprite("pipeRight.png", 0, 0, 1);
+        pipe2 = gameManager.mainMenuToolkit.addSprite("pipeRight.png", 0, 0, UIZ.GUI_CONTROLS);
         pipe2.setSize(pipe2.width * gameManager.uiScale.x, pipe2.height * gameManager.uiScale.y);
         pipe2.positionFromTopLeft(0.5f, 0.86f);
 
@@ -549,12 +549,12 @@ public class Classic : GameState
             gameManager.StartCoroutine(AnimateUI(0.2f, true, Easing.Sinusoidal.easeIn));
         };
 
-        readySprite = gameManager.mainMenuToolkit.addSprite("Ready.png", 0, 0, 1);
+        readySprite = gameManager.mainMenuToolkit.addSprite("Ready.png", 0, 0, UIZ.GUI_CONTROLS);
         readySprite.setSize(readySprite.width * gameManager.uiScale.x, readySprite.height * gameManager.uiScale.y);
         readySprite.positionFromTopLeft(0.4f, 0.3f);
         readySprite.hidden = false;
 
-        goSprite = gameManager.mainMenuToolkit.addSprite("Go.png", 0, 0, 1);
+        goSprite = gameManager.mainMenuToolkit.addSprite("Go.png", 0, 0, UIZ.GUI_CONTROLS);
         goSprite.setSize(goSprite.width * gameManager.uiScale.x, goSprite.height * gameManager.uiScale.y);
         goSprite.positionFromTopLeft(0.4f, 0.4f);
         goSprite.hidden = true;
