@@ -337,20 +337,20 @@ public class Arcade: GameState
 			isTimeFinished = true;
 			
 			yield return new WaitForSeconds(0.1f);
-			UIAnimation ani1 = backgroundSprite.positionTo(seconds,new Vector3(Screen.width*0,backgroundSprite.position.y,backgroundSprite.position.z),easeEffect);
+			backgroundSprite.positionTo(seconds,new Vector3(Screen.width*0,backgroundSprite.position.y,backgroundSprite.position.z),easeEffect);
 			
-			UIAnimation ani144 = ButtonBackSprite.positionTo(seconds,new Vector3(Screen.width*0.5f,ButtonBackSprite.position.y,ButtonBackSprite.position.z),easeEffect);
+			ButtonBackSprite.positionTo(seconds,new Vector3(Screen.width*0.5f,ButtonBackSprite.position.y,ButtonBackSprite.position.z),easeEffect);
 			
-			UIAnimation ani133 = ButtonBackSpriteRodleft.positionTo(seconds,new Vector3(Screen.width*0.65f,ButtonBackSpriteRodleft.position.y,ButtonBackSpriteRodleft.position.z),easeEffect);
+			ButtonBackSpriteRodleft.positionTo(seconds,new Vector3(Screen.width*0.65f,ButtonBackSpriteRodleft.position.y,ButtonBackSpriteRodleft.position.z),easeEffect);
 			
-			UIAnimation ani155 = ButtonBackSpriteRodRight.positionTo(seconds,new Vector3(Screen.width*0.74f,ButtonBackSpriteRodRight.position.y,ButtonBackSpriteRodRight.position.z),easeEffect);
+			ButtonBackSpriteRodRight.positionTo(seconds,new Vector3(Screen.width*0.74f,ButtonBackSpriteRodRight.position.y,ButtonBackSpriteRodRight.position.z),easeEffect);
 			
 			
-			UIAnimation ani2 = pauseSprite.positionTo(seconds,new Vector3(Screen.width*0.05f,pauseSprite.position.y,pauseSprite.position.z),easeEffect);
+			pauseSprite.positionTo(seconds,new Vector3(Screen.width*0.05f,pauseSprite.position.y,pauseSprite.position.z),easeEffect);
 			
-			UIAnimation ani43 = resumeButton.positionTo(seconds,new Vector3(Screen.width*0.63f,resumeButton.position.y,resumeButton.position.z),easeEffect);
+			resumeButton.positionTo(seconds,new Vector3(Screen.width*0.63f,resumeButton.position.y,resumeButton.position.z),easeEffect);
 			
-			UIAnimation ani233 = menuButton.positionTo(seconds,new Vector3(Screen.width*0.65f,menuButton.position.y,menuButton.position.z),easeEffect);
+			menuButton.positionTo(seconds,new Vector3(Screen.width*0.65f,menuButton.position.y,menuButton.position.z),easeEffect);
 			
 			
 			
@@ -368,20 +368,20 @@ public class Arcade: GameState
 			gameManager.FlipPause();
 			
 			yield return new WaitForSeconds(0.1f);		
-			UIAnimation ani1 = backgroundSprite.positionTo(seconds,new Vector3(Screen.width*(-1),backgroundSprite.position.y,backgroundSprite.position.z),easeEffect);
+			backgroundSprite.positionTo(seconds,new Vector3(Screen.width*(-1),backgroundSprite.position.y,backgroundSprite.position.z),easeEffect);
 			
-			UIAnimation ani144 = ButtonBackSprite.positionTo(seconds,new Vector3(Screen.width*(-1),ButtonBackSprite.position.y,ButtonBackSprite.position.z),easeEffect);
+			ButtonBackSprite.positionTo(seconds,new Vector3(Screen.width*(-1),ButtonBackSprite.position.y,ButtonBackSprite.position.z),easeEffect);
 			
-			UIAnimation ani133 = ButtonBackSpriteRodleft.positionTo(seconds,new Vector3(Screen.width*(-1),ButtonBackSpriteRodleft.position.y,ButtonBackSpriteRodleft.position.z),easeEffect);
+			ButtonBackSpriteRodleft.positionTo(seconds,new Vector3(Screen.width*(-1),ButtonBackSpriteRodleft.position.y,ButtonBackSpriteRodleft.position.z),easeEffect);
 			
-			UIAnimation ani155 = ButtonBackSpriteRodRight.positionTo(seconds,new Vector3(Screen.width*(-1),ButtonBackSpriteRodRight.position.y,ButtonBackSpriteRodRight.position.z),easeEffect);
+			ButtonBackSpriteRodRight.positionTo(seconds,new Vector3(Screen.width*(-1),ButtonBackSpriteRodRight.position.y,ButtonBackSpriteRodRight.position.z),easeEffect);
 			
 			
-			UIAnimation ani2 = pauseSprite.positionTo(seconds,new Vector3(Screen.width*(-1),pauseSprite.position.y,pauseSprite.position.z),easeEffect);
+			pauseSprite.positionTo(seconds,new Vector3(Screen.width*(-1),pauseSprite.position.y,pauseSprite.position.z),easeEffect);
 			
-			UIAnimation ani43 = resumeButton.positionTo(seconds,new Vector3(Screen.width*(-1),resumeButton.position.y,resumeButton.position.z),easeEffect);
+			resumeButton.positionTo(seconds,new Vector3(Screen.width*(-1),resumeButton.position.y,resumeButton.position.z),easeEffect);
 			
-			UIAnimation ani233 = menuButton.positionTo(seconds,new Vector3(Screen.width*(-1),menuButton.position.y,menuButton.position.z),easeEffect);
+			menuButton.positionTo(seconds,new Vector3(Screen.width*(-1),menuButton.position.y,menuButton.position.z),easeEffect);
 			
 			
 			pauseButton.hidden = false;
@@ -493,8 +493,7 @@ public class Arcade: GameState
 	}
 	private void SpwanBomb(bool isleft,Vector3 spawnPosition)
 	{
-		GameObject go2 = null;
-		go2 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Bomb"), spawnPosition , Quaternion.Euler(0,0,UnityEngine.Random.Range(-50,50))) as GameObject;
+		GameObject go2 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Bomb"), spawnPosition , Quaternion.Euler(0,0,UnityEngine.Random.Range(-50,50))) as GameObject;
 		if(isleft)
 		{
 			go2.rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(200,250),UnityEngine.Random.Range(350,550),0));

@@ -237,14 +237,14 @@ public class Classic : GameState
         if (isPause)
         {
             yield return new WaitForSeconds(0.1f);
-            UIAnimation ani1 = backgroundSprite.positionTo(seconds, new Vector3(Screen.width * 0.0f, backgroundSprite.position.y, backgroundSprite.position.z), easeEffect);
-            UIAnimation ani144 = ButtonBackSprite.positionTo(seconds, new Vector3(Screen.width * 0.5f, ButtonBackSprite.position.y, ButtonBackSprite.position.z), easeEffect);
-            UIAnimation ani133 = ButtonBackSpriteRodleft.positionTo(seconds, new Vector3(Screen.width * 0.65f, ButtonBackSpriteRodleft.position.y, ButtonBackSpriteRodleft.position.z), easeEffect);
-            UIAnimation ani155 = ButtonBackSpriteRodRight.positionTo(seconds, new Vector3(Screen.width * 0.74f, ButtonBackSpriteRodRight.position.y, ButtonBackSpriteRodRight.position.z), easeEffect);
+            backgroundSprite.positionTo(seconds, new Vector3(Screen.width * 0.0f, backgroundSprite.position.y, backgroundSprite.position.z), easeEffect);
+            ButtonBackSprite.positionTo(seconds, new Vector3(Screen.width * 0.5f, ButtonBackSprite.position.y, ButtonBackSprite.position.z), easeEffect);
+            ButtonBackSpriteRodleft.positionTo(seconds, new Vector3(Screen.width * 0.65f, ButtonBackSpriteRodleft.position.y, ButtonBackSpriteRodleft.position.z), easeEffect);
+            ButtonBackSpriteRodRight.positionTo(seconds, new Vector3(Screen.width * 0.74f, ButtonBackSpriteRodRight.position.y, ButtonBackSpriteRodRight.position.z), easeEffect);
 
-            UIAnimation ani2 = pauseSprite.positionTo(seconds, new Vector3(Screen.width * 0.05f, pauseSprite.position.y, pauseSprite.position.z), easeEffect);
-            UIAnimation ani43 = resumeButton.positionTo(seconds, new Vector3(Screen.width * 0.63f, resumeButton.position.y, resumeButton.position.z), easeEffect);
-            UIAnimation ani233 = menuButton.positionTo(seconds, new Vector3(Screen.width * 0.65f, menuButton.position.y, menuButton.position.z), easeEffect);
+            pauseSprite.positionTo(seconds, new Vector3(Screen.width * 0.05f, pauseSprite.position.y, pauseSprite.position.z), easeEffect);
+            resumeButton.positionTo(seconds, new Vector3(Screen.width * 0.63f, resumeButton.position.y, resumeButton.position.z), easeEffect);
+            menuButton.positionTo(seconds, new Vector3(Screen.width * 0.65f, menuButton.position.y, menuButton.position.z), easeEffect);
             yield return new WaitForSeconds(0.2f);
             gameManager.FlipPause();
             gameManager.adverisements.ShowBannerAds();
@@ -254,14 +254,14 @@ public class Classic : GameState
             gameManager.adverisements.HideAds();
             gameManager.FlipPause();
             yield return new WaitForSeconds(0.1f);
-            UIAnimation ani1 = backgroundSprite.positionTo(seconds, new Vector3(Screen.width * -1.0f, backgroundSprite.position.y, backgroundSprite.position.z), easeEffect);
-            UIAnimation ani144 = ButtonBackSprite.positionTo(seconds, new Vector3(Screen.width * -1.0f, ButtonBackSprite.position.y, ButtonBackSprite.position.z), easeEffect);
+            backgroundSprite.positionTo(seconds, new Vector3(Screen.width * -1.0f, backgroundSprite.position.y, backgroundSprite.position.z), easeEffect);
+            ButtonBackSprite.positionTo(seconds, new Vector3(Screen.width * -1.0f, ButtonBackSprite.position.y, ButtonBackSprite.position.z), easeEffect);
 
-            UIAnimation ani133 = ButtonBackSpriteRodleft.positionTo(seconds, new Vector3(Screen.width * -1.0f, ButtonBackSpriteRodleft.position.y, ButtonBackSpriteRodleft.position.z), easeEffect);
-            UIAnimation ani155 = ButtonBackSpriteRodRight.positionTo(seconds, new Vector3(Screen.width * -1.0f, ButtonBackSpriteRodRight.position.y, ButtonBackSpriteRodRight.position.z), easeEffect);
-            UIAnimation ani2 = pauseSprite.positionTo(seconds, new Vector3(Screen.width * -1.0f, pauseSprite.position.y, pauseSprite.position.z), easeEffect);
-            UIAnimation ani43 = resumeButton.positionTo(seconds, new Vector3(Screen.width * -1.0f, resumeButton.position.y, resumeButton.position.z), easeEffect);
-            UIAnimation ani233 = menuButton.positionTo(seconds, new Vector3(Screen.width * -1.0f, menuButton.position.y, menuButton.position.z), easeEffect);
+            ButtonBackSpriteRodleft.positionTo(seconds, new Vector3(Screen.width * -1.0f, ButtonBackSpriteRodleft.position.y, ButtonBackSpriteRodleft.position.z), easeEffect);
+            ButtonBackSpriteRodRight.positionTo(seconds, new Vector3(Screen.width * -1.0f, ButtonBackSpriteRodRight.position.y, ButtonBackSpriteRodRight.position.z), easeEffect);
+            pauseSprite.positionTo(seconds, new Vector3(Screen.width * -1.0f, pauseSprite.position.y, pauseSprite.position.z), easeEffect);
+            resumeButton.positionTo(seconds, new Vector3(Screen.width * -1.0f, resumeButton.position.y, resumeButton.position.z), easeEffect);
+            menuButton.positionTo(seconds, new Vector3(Screen.width * -1.0f, menuButton.position.y, menuButton.position.z), easeEffect);
 
 
             pauseButton.hidden = false;
@@ -360,8 +360,7 @@ public class Classic : GameState
     //// spawn bomb method
     private void SpwanBomb(bool isleft, Vector3 spawnPosition)
     {
-        GameObject go = null;
-        go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Bomb"), spawnPosition, Quaternion.Euler(0, 0, UnityEngine.Random.Range(-50, 50))) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Bomb"), spawnPosition, Quaternion.Euler(0, 0, UnityEngine.Random.Range(-50, 50))) as GameObject;
         if (isleft)
         {
             go.rigidbody.AddForce(new Vector3(UnityEngine.Random.Range(200, 250), UnityEngine.Random.Range(350, 550), 0.0f));

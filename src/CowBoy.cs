@@ -70,16 +70,15 @@ public class CowBoy : MonoBehaviour {
 
     public void Hit()
     {
-        GameObject left_g = null;
         // The halves are pushed apart along transform.right and spun in opposite directions; the
         // splat goes at z = 1 at the cowboy's x and y.
-        left_g = Instantiate(left, this.transform.position, this.transform.rotation) as GameObject;
-        left_g.rigidbody.AddForce(-transform.right * force);
-         left_g.rigidbody.AddTorque(new Vector3(0,0,torque));
+        GameObject half = Instantiate(left, this.transform.position, this.transform.rotation) as GameObject;
+        half.rigidbody.AddForce(-transform.right * force);
+         half.rigidbody.AddTorque(new Vector3(0,0,torque));
 
-        left_g = Instantiate(right, this.transform.position, this.transform.rotation) as GameObject;
-        left_g.rigidbody.AddForce(transform.right * force);
-        left_g.rigidbody.AddTorque(new Vector3(0, 0, -torque));
+        half = Instantiate(right, this.transform.position, this.transform.rotation) as GameObject;
+        half.rigidbody.AddForce(transform.right * force);
+        half.rigidbody.AddTorque(new Vector3(0, 0, -torque));
 
 
         Instantiate(splat, new Vector3(transform.position.x, transform.position.y, 1), this.transform.rotation);

@@ -89,12 +89,12 @@ public class GameOver : GameState
     IEnumerator BoardAnimateUI2(float seconds, bool isGameOver, Func<float, float> easeEffect)
     {
         yield return new WaitForSeconds(0.1f);
-        UIAnimation ani111 = boardBackgroundSprite.positionTo(seconds, new Vector3(Screen.width * (-1), boardBackgroundSprite.position.y, boardBackgroundSprite.position.z), easeEffect);
-        UIAnimation ani112 = boardButtonBackSprite.positionTo(seconds, new Vector3(Screen.width * (-1), boardButtonBackSprite.position.y, boardButtonBackSprite.position.z), easeEffect);
-        UIAnimation ani113 = boardButtonBackSpriteRodleft.positionTo(seconds, new Vector3(Screen.width * (-1), boardButtonBackSpriteRodleft.position.y, boardButtonBackSpriteRodleft.position.z), easeEffect);
-        UIAnimation ani1114 = boardButtonBackSpriteRodRight.positionTo(seconds, new Vector3(Screen.width * (-1), boardButtonBackSpriteRodRight.position.y, boardButtonBackSpriteRodRight.position.z), easeEffect);
-        UIAnimation ani115 = boardMenuButton.positionTo(seconds, new Vector3(Screen.width * (-1), boardMenuButton.position.y, boardMenuButton.position.z), easeEffect);
-        UIAnimation ani116 = boardReplayButton.positionTo(seconds, new Vector3(Screen.width * (-1), boardReplayButton.position.y, boardReplayButton.position.z), easeEffect);
+        boardBackgroundSprite.positionTo(seconds, new Vector3(Screen.width * (-1), boardBackgroundSprite.position.y, boardBackgroundSprite.position.z), easeEffect);
+        boardButtonBackSprite.positionTo(seconds, new Vector3(Screen.width * (-1), boardButtonBackSprite.position.y, boardButtonBackSprite.position.z), easeEffect);
+        boardButtonBackSpriteRodleft.positionTo(seconds, new Vector3(Screen.width * (-1), boardButtonBackSpriteRodleft.position.y, boardButtonBackSpriteRodleft.position.z), easeEffect);
+        boardButtonBackSpriteRodRight.positionTo(seconds, new Vector3(Screen.width * (-1), boardButtonBackSpriteRodRight.position.y, boardButtonBackSpriteRodRight.position.z), easeEffect);
+        boardMenuButton.positionTo(seconds, new Vector3(Screen.width * (-1), boardMenuButton.position.y, boardMenuButton.position.z), easeEffect);
+        boardReplayButton.positionTo(seconds, new Vector3(Screen.width * (-1), boardReplayButton.position.y, boardReplayButton.position.z), easeEffect);
         gameManager.Score = 0;
         gameManager.Lives = 3;
     }
@@ -106,17 +106,17 @@ public class GameOver : GameState
             yield return new WaitForSeconds(0.1f);
         }
 
-        UIAnimation ani111 = boardBackgroundSprite.positionTo(seconds, new Vector3(Screen.width * 0, boardBackgroundSprite.position.y, boardBackgroundSprite.position.z), easeEffect);
-        UIAnimation ani112 = boardButtonBackSprite.positionTo(seconds, new Vector3(Screen.width * 0.27f, boardButtonBackSprite.position.y, boardButtonBackSprite.position.z), easeEffect);
-        UIAnimation ani113 = boardButtonBackSpriteRodleft.positionTo(seconds, new Vector3(Screen.width * 0.41f, boardButtonBackSpriteRodleft.position.y, boardButtonBackSpriteRodleft.position.z), easeEffect);
-        UIAnimation ani1114 = boardButtonBackSpriteRodRight.positionTo(seconds, new Vector3(Screen.width * 0.5f, boardButtonBackSpriteRodRight.position.y, boardButtonBackSpriteRodRight.position.z), easeEffect);
-        UIAnimation ani115 = boardMenuButton.positionTo(seconds, new Vector3(Screen.width * 0.2f, boardMenuButton.position.y, boardMenuButton.position.z), easeEffect);
-        UIAnimation ani116 = boardReplayButton.positionTo(seconds, new Vector3(Screen.width * 0.58f, boardReplayButton.position.y, boardReplayButton.position.z), easeEffect);
-        UIAnimation ani117 = scoreSprite.positionTo(seconds, new Vector3(Screen.width * 0.38f, scoreSprite.position.y, scoreSprite.position.z), easeEffect);
+        boardBackgroundSprite.positionTo(seconds, new Vector3(Screen.width * 0, boardBackgroundSprite.position.y, boardBackgroundSprite.position.z), easeEffect);
+        boardButtonBackSprite.positionTo(seconds, new Vector3(Screen.width * 0.27f, boardButtonBackSprite.position.y, boardButtonBackSprite.position.z), easeEffect);
+        boardButtonBackSpriteRodleft.positionTo(seconds, new Vector3(Screen.width * 0.41f, boardButtonBackSpriteRodleft.position.y, boardButtonBackSpriteRodleft.position.z), easeEffect);
+        boardButtonBackSpriteRodRight.positionTo(seconds, new Vector3(Screen.width * 0.5f, boardButtonBackSpriteRodRight.position.y, boardButtonBackSpriteRodRight.position.z), easeEffect);
+        boardMenuButton.positionTo(seconds, new Vector3(Screen.width * 0.2f, boardMenuButton.position.y, boardMenuButton.position.z), easeEffect);
+        boardReplayButton.positionTo(seconds, new Vector3(Screen.width * 0.58f, boardReplayButton.position.y, boardReplayButton.position.z), easeEffect);
+        scoreSprite.positionTo(seconds, new Vector3(Screen.width * 0.38f, scoreSprite.position.y, scoreSprite.position.z), easeEffect);
 
        
-        UIAnimation ani119 = bonusScoreSprite.positionTo(seconds, new Vector3(Screen.width * 0.38f, bonusScoreSprite.position.y, bonusScoreSprite.position.z), easeEffect);
-        UIAnimation ani118 = bestScoreSprite.positionTo(seconds, new Vector3(Screen.width * 0.38f, bestScoreSprite.position.y, bestScoreSprite.position.z), easeEffect);
+        bonusScoreSprite.positionTo(seconds, new Vector3(Screen.width * 0.38f, bonusScoreSprite.position.y, bonusScoreSprite.position.z), easeEffect);
+        bestScoreSprite.positionTo(seconds, new Vector3(Screen.width * 0.38f, bestScoreSprite.position.y, bestScoreSprite.position.z), easeEffect);
     }
     void ScoreBoard()
     {

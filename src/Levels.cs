@@ -101,7 +101,7 @@ public class Levels : GameState
 	{    
 			
 		backgroundSprite = gameManager.mainMenuToolkit.addSprite("Wood_Floors_by_texturemaker.jpg", 0, 0, 2);
-		backgroundSprite.setSize((float)Screen.width, (float)Screen.height); 
+		backgroundSprite.setSize(Screen.width, Screen.height); 
 		backgroundSprite.positionFromTopLeft(0, 0);
 		
 		DrawRowWide();

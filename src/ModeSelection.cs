@@ -22,7 +22,7 @@ public class ModeSelection : GameState
 	public override void Init()
 	{
 		backgroundSprite = gameManager.mainMenuToolkit.addSprite("background.jpg", 0, 0, 5);
-		backgroundSprite.setSize((float)Screen.width, (float)Screen.height); 
+		backgroundSprite.setSize(Screen.width, Screen.height); 
 		backgroundSprite.positionFromTopLeft(0, 0);
 		
 		logoSprite = gameManager.mainMenuToolkit.addSprite("Title3.png", 0, 0 );
