@@ -13,7 +13,6 @@ public class Classic : GameState
     public float maxX = 0.3f;
     public float minX = 0.9f;
 
-    /// PAUSE NEW ADD
     private UIButton resumeButton;                      // resume button
     private UIButton menuButton;                        // menu button
     private UIButton storeButton;                       // store button
@@ -23,8 +22,6 @@ public class Classic : GameState
     private UISprite ButtonBackSprite;                  // button back sprite 
     private UISprite ButtonBackSpriteRodleft;            // button back sprite 
     private UISprite ButtonBackSpriteRodRight;            // button back sprite 
-                                                        ////////////end PAUSE NEW ADD
-                                                        //////////START GAMEPLAY 
     private UIButton pushButtonLeft;
     private UIButton pushButtonRight;
     private UISprite pipe1;
