@@ -35,7 +35,7 @@ public class Arcade: GameState
 	private UISprite pipe2;
 	
 	public GameObject player;
-	public GameObject spwaner;
+	public GameObject spawner;
 	public GameObject backwall;
 
 	
@@ -76,7 +76,7 @@ public class Arcade: GameState
 	private UISprite boardButtonBackSpriteRodleft;
 	private UISprite boardButtonBackSpriteRodRight;
 	
-	private Game10_SpawnFruit buttonSpwaner;
+	private Game10_SpawnFruit buttonSpawner;
 	
 	private GameObject go,go2;
 	
@@ -147,15 +147,15 @@ public class Arcade: GameState
 				
 				yield return new WaitForSeconds(spawnTime);
 				
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);	
 				
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);	
 				
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				if(isleft)
 					CanSpawnLeft = true;
@@ -168,19 +168,19 @@ public class Arcade: GameState
 			{
 				
 				yield return new WaitForSeconds(spawnTime);
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime);
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);	
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);	
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);	
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				if(isleft)
 					CanSpawnLeft = true;
@@ -198,19 +198,19 @@ public class Arcade: GameState
 				
 				yield return new WaitForSeconds(spawnTime);
 				
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime);
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				if(isleft)
 					CanSpawnLeft = true;
@@ -223,29 +223,29 @@ public class Arcade: GameState
 			{
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 			
 				yield return new WaitForSeconds(spawnTime);
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime);
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.3f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				if(isleft)
 					CanSpawnLeft = true;
 				else
@@ -262,21 +262,21 @@ public class Arcade: GameState
 			if(randomCallingBombAndFruit == 3)
 			{
 				yield return new WaitForSeconds(spawnTime);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				yield return new WaitForSeconds(spawnTime);
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				yield return new WaitForSeconds(spawnTime + 0.3f);	
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 								
 				yield return new WaitForSeconds(spawnTime + 0.3f);
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime);	
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 			
 				if(isleft)
@@ -290,32 +290,32 @@ public class Arcade: GameState
 			{
 				yield return new WaitForSeconds(spawnTime);
 				
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.3f);
 			
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime);
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime);
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
 				
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime);
-				SpwanFruit(isright,spawnPosition);
+				SpawnFruit(isright,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
 				
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				yield return new WaitForSeconds(spawnTime + 0.5f);
 				
-				SpwanBomb(isleft,spawnPosition);
+				SpawnBomb(isleft,spawnPosition);
 				
 				if(isleft)
 					CanSpawnLeft = true;
@@ -360,11 +360,11 @@ public class Arcade: GameState
 			
 			gameManager.FlipPause();
 			
-			gameManager.adverisements.ShowBannerAds();
+			gameManager.advertisements.ShowBannerAds();
 		}
 		else
 		{
-			gameManager.adverisements.HideAds();
+			gameManager.advertisements.HideAds();
 			gameManager.FlipPause();
 			
 			yield return new WaitForSeconds(0.1f);		
@@ -462,7 +462,7 @@ public class Arcade: GameState
 		
 	}
 	
-	private void DestoryPauseScreen()
+	private void DestroyPauseScreen()
 	{
 		resumeButton.destroy();
 		menuButton.destroy();
@@ -476,7 +476,7 @@ public class Arcade: GameState
 	}
 
 	
-	private void SpwanFruit(bool isright,Vector3 spawnPosition)
+	private void SpawnFruit(bool isright,Vector3 spawnPosition)
 	{
 		go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Cowboy"), spawnPosition , Quaternion.Euler(0,0,UnityEngine.Random.Range(-50,50))) as GameObject;
 		if(isright)
@@ -491,7 +491,7 @@ public class Arcade: GameState
 	
 	
 	}
-	private void SpwanBomb(bool isleft,Vector3 spawnPosition)
+	private void SpawnBomb(bool isleft,Vector3 spawnPosition)
 	{
 		GameObject go2 = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Bomb"), spawnPosition , Quaternion.Euler(0,0,UnityEngine.Random.Range(-50,50))) as GameObject;
 		if(isleft)
@@ -568,13 +568,13 @@ public class Arcade: GameState
 	public override void Init()
 	{
 		
-		gameManager.adverisements.HideAds();
+		gameManager.advertisements.HideAds();
 		gameManager.StopMusic();
 		isReady = false;
 		CanSpawnRight = true;
 		CanSpawnLeft = true;
 		gameManager.Score = 0;
-		gameManager.CowboySclice = 0;
+		gameManager.CowboySlice = 0;
 		
 		
 		
@@ -617,7 +617,7 @@ public class Arcade: GameState
 		sliceCowboy1 = textManager.addTextInstance("X",0f,0f,0.5f*gameManager.uiScale.x,UIZ.GUI_BUTTONS);
         sliceCowboy1.positionFromTopLeft(0.01f,0.1f);
 		
-		sliceCowboy2 = textManager.addTextInstance(string.Empty+gameManager.CowboySclice,0f,0f,0.5f*gameManager.uiScale.x,UIZ.GUI_BUTTONS);
+		sliceCowboy2 = textManager.addTextInstance(string.Empty+gameManager.CowboySlice,0f,0f,0.5f*gameManager.uiScale.x,UIZ.GUI_BUTTONS);
         sliceCowboy2.positionFromTopLeft(0.01f,0.13f);
 		
 		
@@ -718,7 +718,7 @@ public class Arcade: GameState
 			Timer();
 			
 		scoreText2.text = gameManager.Score.ToString();
-		sliceCowboy2.text = gameManager.CowboySclice.ToString();
+		sliceCowboy2.text = gameManager.CowboySlice.ToString();
 		
 	}
 
@@ -744,7 +744,7 @@ public class Arcade: GameState
 	public override void Exit()
 	{
 		gameManager.StopAllCoroutines();
-		DestoryPauseScreen();
+		DestroyPauseScreen();
 		
 		
 		
@@ -753,7 +753,7 @@ public class Arcade: GameState
 		
 		
 		UnityEngine.Object.Destroy(player);
-		UnityEngine.Object.Destroy(spwaner );
+		UnityEngine.Object.Destroy(spawner );
 		UnityEngine.Object.Destroy(backwall );
 
 		scoreText2.destroy();

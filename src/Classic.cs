@@ -8,7 +8,7 @@ public class Classic : GameState
     public float upForce = 300.0f;
     public float leftRightForce = 200.0f;
     public GameObject player;
-    public GameObject spwaner;
+    public GameObject spawner;
     public GameObject backwall;
     public float maxX = 0.3f;
     public float minX = 0.9f;
@@ -31,7 +31,7 @@ public class Classic : GameState
     private bool isReady;
     private UISprite goSprite;
 
-    private Game10_SpawnFruit buttonSpwaner;
+    private Game10_SpawnFruit buttonSpawner;
     public float spawnTime;
     private GameObject go;
     private int randomCallingBombAndFruit;
@@ -83,11 +83,11 @@ public class Classic : GameState
             if (randomCallingBombAndFruit == 1)
             {
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 if (isleft)
                 {
                     CanSpawnLeft = true;
@@ -100,15 +100,15 @@ public class Classic : GameState
             else if (randomCallingBombAndFruit == 2)
             {
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 if (isleft)
                 {
                     CanSpawnLeft = true;
@@ -125,15 +125,15 @@ public class Classic : GameState
             if (randomCallingBombAndFruit == 2)
             {
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 if (isleft)
                 {
                     CanSpawnLeft = true;
@@ -146,21 +146,21 @@ public class Classic : GameState
             else if (randomCallingBombAndFruit == 3)
             {
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft,spawnPosition);
+                SpawnBomb(isleft,spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.3f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 if (isleft)
                 {
                     CanSpawnLeft = true;
@@ -178,17 +178,17 @@ public class Classic : GameState
             {
 
                 yield return new WaitForSeconds(spawnTime);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.3f);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.3f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 if (isleft)
                 {
                     CanSpawnLeft = true;
@@ -201,21 +201,21 @@ public class Classic : GameState
             else if (randomCallingBombAndFruit == 4)
             {
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.3f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime);
-                SpwanFruit(isright, spawnPosition);
+                SpawnFruit(isright, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 yield return new WaitForSeconds(spawnTime + 0.5f);
-                SpwanBomb(isleft, spawnPosition);
+                SpawnBomb(isleft, spawnPosition);
                 if (isleft)
                 {
                     CanSpawnLeft = true;
@@ -244,11 +244,11 @@ public class Classic : GameState
             menuButton.positionTo(seconds, new Vector3(Screen.width * 0.65f, menuButton.position.y, menuButton.position.z), easeEffect);
             yield return new WaitForSeconds(0.2f);
             gameManager.FlipPause();
-            gameManager.adverisements.ShowBannerAds();
+            gameManager.advertisements.ShowBannerAds();
         }
         else
         {
-            gameManager.adverisements.HideAds();
+            gameManager.advertisements.HideAds();
             gameManager.FlipPause();
             yield return new WaitForSeconds(0.1f);
             backgroundSprite.positionTo(seconds, new Vector3(Screen.width * -1.0f, backgroundSprite.position.y, backgroundSprite.position.z), easeEffect);
@@ -327,7 +327,7 @@ public class Classic : GameState
 
     }
     // Destroy pause screen ui
-    private void DestoryPauseScreen()
+    private void DestroyPauseScreen()
     {
         resumeButton.destroy();
         menuButton.destroy();
@@ -340,7 +340,7 @@ public class Classic : GameState
     }
 
     //// spawn fruit method
-    private void SpwanFruit(bool isright, Vector3 spawnPosition)
+    private void SpawnFruit(bool isright, Vector3 spawnPosition)
     {
         go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Cowboy"), spawnPosition, Quaternion.Euler(0, 0, UnityEngine.Random.Range(-50, 50))) as GameObject;
         gameManager.CowboySound();
@@ -355,7 +355,7 @@ public class Classic : GameState
 
     }
     //// spawn bomb method
-    private void SpwanBomb(bool isleft, Vector3 spawnPosition)
+    private void SpawnBomb(bool isleft, Vector3 spawnPosition)
     {
         GameObject go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/Bomb"), spawnPosition, Quaternion.Euler(0, 0, UnityEngine.Random.Range(-50, 50))) as GameObject;
         if (isleft)
@@ -422,7 +422,7 @@ public class Classic : GameState
         isReady = false;
         CanSpawnRight = true;
         CanSpawnLeft = true;
-        gameManager.adverisements.HideAds();
+        gameManager.advertisements.HideAds();
 
         gameManager.StopMusic();
 
@@ -441,7 +441,7 @@ public class Classic : GameState
         }
 
         gameManager.Score = 0;
-        gameManager.CowboySclice = 0;
+        gameManager.CowboySlice = 0;
 
         GameObject obj4 = GameObject.Find("Wall");
         if (obj4 != null)
@@ -473,7 +473,7 @@ public class Classic : GameState
         sliceCowboy1 = textManager.addTextInstance("X", 0, 0, 0.5f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
         sliceCowboy1.positionFromTopLeft(0.01f, 0.1f);
 
-        sliceCowboy2 = textManager.addTextInstance(string.Empty + gameManager.CowboySclice, 0, 0, 0.5f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
+        sliceCowboy2 = textManager.addTextInstance(string.Empty + gameManager.CowboySlice, 0, 0, 0.5f * gameManager.uiScale.x, UIZ.GUI_BUTTONS);
         sliceCowboy2.positionFromTopLeft(0.01f, 0.13f);
         cowboyHead = gameManager.mainMenuToolkit.addSprite("cowboyHead.png", 0, 0, UIZ.GUI_CONTROLS);
         cowboyHead.setSize(cowboyHead.width * gameManager.uiScale.x, cowboyHead.height * gameManager.uiScale.y);
@@ -580,7 +580,7 @@ public class Classic : GameState
             gameManager.StartCoroutine(this.GameOver());
         }
         scoreText2.text = gameManager.Score.ToString();
-        sliceCowboy2.text = gameManager.CowboySclice.ToString();
+        sliceCowboy2.text = gameManager.CowboySlice.ToString();
     }
     public override void FixedUpdate()
     {
@@ -597,11 +597,11 @@ public class Classic : GameState
     public override void Exit()
     {
         gameManager.StopAllCoroutines();
-        DestoryPauseScreen();
+        DestroyPauseScreen();
         pushButtonLeft.destroy();
         pushButtonRight.destroy();
         UnityEngine.Object.Destroy(player);
-        UnityEngine.Object.Destroy(spwaner);
+        UnityEngine.Object.Destroy(spawner);
         UnityEngine.Object.Destroy(backwall);
         life1.destroy();
         life2.destroy();

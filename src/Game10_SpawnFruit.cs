@@ -1,5 +1,5 @@
 /*
- * The spawner type of the buttonSpwaner fields in Arcade and Classic; it holds nothing yet.
+ * The spawner type of the buttonSpawner fields in Arcade and Classic; it holds nothing yet.
  */
 using UnityEngine;
 

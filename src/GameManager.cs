@@ -45,7 +45,7 @@ public class GameManager : MonoBehaviour {
     }
 
     [HideInInspector]
-    public Advertisements adverisements;
+    public Advertisements advertisements;
     [HideInInspector]
     public UIToolkit mainMenuToolkit;
     [HideInInspector]
@@ -73,12 +73,12 @@ public class GameManager : MonoBehaviour {
 
     private int lives;
     private int score;
-    private int cowboySclice;
+    private int cowboySlice;
     private int bestScore;
     private bool isTimeEnd;
 
     /// <summary>
-    /// Public mirrors of Score and CowboySclice, refreshed every frame in Update.
+    /// Public mirrors of Score and CowboySlice, refreshed every frame in Update.
     /// </summary>
     public int scoreSave;
     public int cowboySliceSave;
@@ -97,10 +97,10 @@ public class GameManager : MonoBehaviour {
     private AudioClip cheerSound;
     private AudioClip scoreSound;
 
-    public int CowboySclice
+    public int CowboySlice
     {
-        set { cowboySclice = value; }
-        get { return cowboySclice; }
+        set { cowboySlice = value; }
+        get { return cowboySlice; }
     }
 
     public bool TimeEnd
@@ -201,7 +201,7 @@ public class GameManager : MonoBehaviour {
         Debug.Log("Creating RevMob Session");
         shakeEffect = Camera.main.GetComponent<ShakeEffect>();
         // Adding Advertisements runs its Awake, and so StartRevMob, at once.
-        adverisements = gameObject.AddComponent<Advertisements>();
+        advertisements = gameObject.AddComponent<Advertisements>();
         MetalhitSound = (AudioClip)Resources.Load("Sounds/Metal hit");
         BgMusic = (AudioClip)Resources.Load("Sounds/BGMusic");
         gamePlayMusic = GameMusic;
@@ -248,7 +248,7 @@ public class GameManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         scoreSave = Score;
-        cowboySliceSave = CowboySclice;
+        cowboySliceSave = CowboySlice;
         gameState[(int)activeState].Update();
 	}
 
@@ -355,15 +355,15 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Returns 0 for a missing key; SetPrayerPrefsInfo only ever writes 1, so these act as one-way
+    /// Returns 0 for a missing key; SetPlayerPrefsInfo only ever writes 1, so these act as one-way
     /// flags.
     /// </summary>
-    public int GetPrayerPrefsInfo(string name)
+    public int GetPlayerPrefsInfo(string name)
     {
         return PlayerPrefs.GetInt(name);
     }
 
-    public void SetPrayerPrefsInfo(string name)
+    public void SetPlayerPrefsInfo(string name)
     {
         PlayerPrefs.SetInt(name, 1);
     }
@@ -377,12 +377,12 @@ public class GameManager : MonoBehaviour {
 
     public void ShowFullScreenAds()
     {
-        adverisements.DisplayFullScreenAds();
+        advertisements.DisplayFullScreenAds();
     }
 
     public void OpenAdsLinks()
     {
-        adverisements.OpenAdLink();
+        advertisements.OpenAdLink();
     }
 
     private void SetUIScaleFactor()
@@ -466,7 +466,7 @@ public class GameManager : MonoBehaviour {
     /// SwarmInit(false, true, 120) while logged in initializes Swarm and submits 120 to the arcade
     /// board.
     /// </summary>
-    public void  SwarmInit(bool isShowScore,bool isaracde,float score)
+    public void  SwarmInit(bool isShowScore,bool isArcade,float score)
     {
         if (Swarm.isInitialized() && !Swarm.isLoggedIn())
         {
@@ -476,7 +476,7 @@ public class GameManager : MonoBehaviour {
         {
             Swarm.init(applicationId, applicationKey);
             if (isShowScore) ShowLeaderBoard();
-            else SubmitScore(isaracde, score);
+            else SubmitScore(isArcade, score);
         }
 
 
@@ -486,7 +486,7 @@ public class GameManager : MonoBehaviour {
             if (status == SwarmLoginManager.USER_LOGGED_IN)
             {
                 if (isShowScore) ShowLeaderBoard();
-                else SubmitScore(isaracde, score);
+                else SubmitScore(isArcade, score);
             }
             else if (status == SwarmLoginManager.LOGIN_STARTED)
             {
@@ -601,7 +601,7 @@ public class GameManager : MonoBehaviour {
 
     }
 
-    public void Sliceing()
+    public void Slicing()
     {
         if (source4 != null && !source4.isPlaying)
         {

@@ -170,7 +170,7 @@ public class GameOver : GameState
         // Set the button callback
         boardReplayButton.onTouchUpInside += delegate (UIButton sender)
         {            
-            gameManager.adverisements.DisplayFullScreenAds();
+            gameManager.advertisements.DisplayFullScreenAds();
             if (gameManager.PreviousState == GameManager.State.Arcade)
             {
                 gameManager.ChangeState(GameManager.State.Arcade);

@@ -37,7 +37,7 @@ public class Levels : GameState
 		this.gameManager = gameManager;
 	}
 		
-	void Catagories()
+	void Categories()
 	{
 	}
 	void DrawRowWide(){
@@ -106,7 +106,7 @@ public class Levels : GameState
 		
 		DrawRowWide();
 		DrawRowWideTwo();
-		Catagories();
+		Categories();
 		Debug.Log("" + Y);
 	}
 	

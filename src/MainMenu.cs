@@ -29,7 +29,7 @@ public class MainMenu : GameState
 	#region IMPLEMENTED ABSTRACT/VIRTUAL METHODS
 	public override void Init()
 	{
-		gameManager.adverisements.ShowBannerAds();
+		gameManager.advertisements.ShowBannerAds();
 
 		
 		// Play the main menu bg music
@@ -79,7 +79,7 @@ public class MainMenu : GameState
 		      moregamesButton.touchDownSound = gameManager.buttonSound;
 		      moregamesButton.onTouchUpInside += delegate( UIButton sender )
 		      {
-		      	gameManager.adverisements.OpenAdLink();
+		      	gameManager.advertisements.OpenAdLink();
 		      };
 
 		

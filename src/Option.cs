@@ -6,7 +6,7 @@ public class Option : GameState
 	private UIButton soundButton;
 	private UIButton soundoffButton;
 	private UIButton musicButton;
-	private UIButton musicofffButton;
+	private UIButton musicoffButton;
 	private UIButton helpButton;
 	private UISprite backgroundSprite;
 	private UISprite logoSprite;
@@ -38,12 +38,12 @@ public class Option : GameState
 		if( gameManager.MusicState == 0 )
 		{
 			musicButton.hidden = false;
-			musicofffButton.hidden = true;
+			musicoffButton.hidden = true;
 		}
 		else
 		{
 			musicButton.hidden = true;
-			musicofffButton.hidden = false;
+			musicoffButton.hidden = false;
 		}
 	}
 	
@@ -111,11 +111,11 @@ public class Option : GameState
 			SetMusicButton();
 		};
 		
-		musicofffButton = UIButton.create( gameManager.mainMenuToolkit, "MusicOff.png", "MusicOff.png", 0,0 ,2);
-		musicofffButton.setSize( musicofffButton.width * gameManager.uiScale.x, musicofffButton.height * gameManager.uiScale.y );
-		musicofffButton.positionFromTopLeft( 0.32f, 0.65f );
-		musicofffButton.touchDownSound = gameManager.buttonSound;
-		musicofffButton.onTouchUpInside += delegate( UIButton sender )
+		musicoffButton = UIButton.create( gameManager.mainMenuToolkit, "MusicOff.png", "MusicOff.png", 0,0 ,2);
+		musicoffButton.setSize( musicoffButton.width * gameManager.uiScale.x, musicoffButton.height * gameManager.uiScale.y );
+		musicoffButton.positionFromTopLeft( 0.32f, 0.65f );
+		musicoffButton.touchDownSound = gameManager.buttonSound;
+		musicoffButton.onTouchUpInside += delegate( UIButton sender )
 		{
 			gameManager.MusicOnOff( true );
 			SetMusicButton();
@@ -166,7 +166,7 @@ public class Option : GameState
 		soundButton.destroy();
 		soundoffButton.destroy();
 		helpButton.destroy();
-		musicofffButton.destroy();
+		musicoffButton.destroy();
 		musicButton.destroy();		
 		ButtonBackSpriteRodleft.destroy();
 		ButtonBackSpriteRodRight.destroy();	

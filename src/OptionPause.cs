@@ -15,7 +15,7 @@ public class OptionPause : GameState
 	UIButton soundButton;
 	UIButton soundoffButton;
 	UIButton musicButton;
-	UIButton musicofffButton;
+	UIButton musicoffButton;
 	UIButton helpButton;
 
 	UISprite backgroundSprite;
@@ -60,12 +60,12 @@ public class OptionPause : GameState
 		if(gameManager.MusicState == 0)
 		{
 			musicButton.hidden = false;
-			musicofffButton.hidden = true;
+			musicoffButton.hidden = true;
 		}
 		else
 		{
 			musicButton.hidden = true;
-			musicofffButton.hidden = false;
+			musicoffButton.hidden = false;
 		}
 	}
 	public override void Init()
@@ -137,11 +137,11 @@ public class OptionPause : GameState
 			SetMusicButton();
 		};
 		
-		musicofffButton = UIButton.create (this.gameManager.mainMenuToolkit, "MusicOff.png","MusicOff.png", 0, 0,2);
-		musicofffButton.setSize (musicofffButton.width*gameManager.uiScale.x, musicofffButton.height*gameManager.uiScale.y);
-		musicofffButton.positionFromTopLeft(0.32f,0.65f);
+		musicoffButton = UIButton.create (this.gameManager.mainMenuToolkit, "MusicOff.png","MusicOff.png", 0, 0,2);
+		musicoffButton.setSize (musicoffButton.width*gameManager.uiScale.x, musicoffButton.height*gameManager.uiScale.y);
+		musicoffButton.positionFromTopLeft(0.32f,0.65f);
 		
-		musicofffButton.onTouchUpInside += (sender) => {
+		musicoffButton.onTouchUpInside += (sender) => {
 			gameManager.MusicOnOff(true);
 			SetMusicButton();
 		};
@@ -191,7 +191,7 @@ public class OptionPause : GameState
 		soundButton.destroy();
 		soundoffButton.destroy();
 		helpButton.destroy();
-		musicofffButton.destroy();
+		musicoffButton.destroy();
 		musicButton.destroy();
 		ButtonBackSpriteRodleft.destroy();
 		ButtonBackSpriteRodRight.destroy();

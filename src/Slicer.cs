@@ -2,7 +2,7 @@
  * Moves this object to the touch or mouse point each frame and casts a ray from the camera through
  * that point into layer 9. Every Fruit the ray hits is sliced and every Enemy is triggered. Each
  * fruit scores through AddScore according to gameManager's difficulty and raises
- * gameManager.CowboySclice, and every second fruit in one frame's hits adds a combo. Once a
+ * gameManager.CowboySlice, and every second fruit in one frame's hits adds a combo. Once a
  * Classic game has no lives left, or any other mode's time has ended, the collider is switched off
  * and nothing is sliced.
  */
@@ -63,7 +63,7 @@ public class Slicer : MonoBehaviour
 						hit.collider.GetComponent<CowBoy>().Hit();
 						gameManager.CowBoyHurt();
 						AddScore(false);
-						gameManager.CowboySclice+=1;
+						gameManager.CowboySlice+=1;
 						// count resets after each combo, so three fruits under one ray give one
 						// combo and four give two.
 						if(count >= 2)
@@ -105,7 +105,7 @@ public class Slicer : MonoBehaviour
 					AddScore(false);
 					hit.collider.GetComponent<CowBoy>().Hit();
 					gameManager.CowBoyHurt();
-					gameManager.CowboySclice+=1;
+					gameManager.CowboySlice+=1;
 
 					if(count >= 2)
 					{

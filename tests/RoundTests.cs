@@ -69,7 +69,7 @@ public class RoundTests : GameTest
         Assert.Equal(0, slicer.x, 2);
         Assert.Equal(2, slicer.y, 2);
         Assert.Equal(6, game.Score);
-        Assert.Equal(1, game.CowboySclice);
+        Assert.Equal(1, game.CowboySlice);
         Assert.True(Shows("playing: Cowboypain"));
         Assert.True(Shows("object CowboyLeft(Clone)") && Shows("object CowboyRight(Clone)") && Shows("object Splat(Clone)"));
         Assert.False(Shows("object Cowboy(Clone)"));
@@ -92,14 +92,14 @@ public class RoundTests : GameTest
         Spawn("Cowboy");
         Slice("Cowboy", "Fruit");
         Assert.Equal(score, game.Score);
-        Assert.Equal(2, game.CowboySclice);
+        Assert.Equal(2, game.CowboySlice);
         Assert.True(Shows("object Combotext(Clone)"));
         Assert.Contains("Slicing Game - Combo", Lines("playing")[0]);
         Run("tap player_pause.png");
         host.Wait(0.5f);
         Run("tap menu.png");
         Play("Classic", difficulty);
-        Assert.Equal(0, game.CowboySclice);
+        Assert.Equal(0, game.CowboySlice);
     }
 
     [Fact]

@@ -17,7 +17,7 @@ public class StartTests : GameTest
             Assert.Contains("button " + button, said);
         Assert.Contains("sprite background.jpg at 0,0 size 1024x768", said);
         Assert.Contains("RevMob: session started", said);
-        Assert.Same(game.gameObject, game.adverisements.gameObject);
+        Assert.Same(game.gameObject, game.advertisements.gameObject);
         Assert.Contains("AppLovin: banner shown", said);
         Assert.Contains(Host.Usage, said);
         Assert.DoesNotContain("error", said);
