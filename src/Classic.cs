@@ -443,10 +443,10 @@ public class Classic : GameState
         gameManager.Score = 0;
         gameManager.CowboySlice = 0;
 
-        GameObject obj4 = GameObject.Find("Wall");
-        if (obj4 != null)
+        GameObject wall = GameObject.Find("Wall");
+        if (wall != null)
         {
-            UnityEngine.Object.Destroy(obj4);
+            UnityEngine.Object.Destroy(wall);
         }
 
         gameManager.Lives = 3;
