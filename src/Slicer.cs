@@ -20,8 +20,7 @@ public class Slicer : MonoBehaviour
 	void Start () 
 	{
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
-		// -1 is Unity's SleepTimeout.NeverSleep, so the screen stays awake during play.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
 	// Update is called once per frame

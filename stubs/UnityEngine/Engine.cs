@@ -246,6 +246,8 @@ namespace UnityEngine
 
     public enum ScreenOrientation { Portrait, LandscapeLeft }
 
+    public static class SleepTimeout { public const int NeverSleep = -1; }
+
     public static class Application
     {
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
