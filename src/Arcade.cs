@@ -646,7 +646,7 @@ public class Arcade: GameState
 		{
 			if(isReady && CanSpawnLeft)
 			{
-				gameManager.StartCoroutine(Spawn(0.2f,true,new Vector3(-5.5f,1,(0)),true));
+				gameManager.StartCoroutine(Spawn(0.2f,true,new Vector3(-5.5f,1,0),true));
 				CanSpawnLeft = false;
 			}
 			
@@ -661,7 +661,7 @@ public class Arcade: GameState
 			
 			if(isReady && CanSpawnRight)
 			{
-				gameManager.StartCoroutine(Spawn(0.2f,false,new Vector3(5.5f,1,(0)),false));
+				gameManager.StartCoroutine(Spawn(0.2f,false,new Vector3(5.5f,1,0),false));
 				CanSpawnRight = false;
 			}
 		};

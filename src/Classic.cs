@@ -566,7 +566,7 @@ public class Classic : GameState
         {
             ButtonHide(true);
             GameOverText.hidden = false;
-            GameOverText.text = (" Game Over");
+            GameOverText.text = " Game Over";
             gameManager.Lives--;
             if (gameManager.Score >= minScore)
             {
